@@ -692,7 +692,7 @@ namespace CCNPSwitch
 				updatebookmark ();
 				updateattemptedQues ();
 				updateincorrect ();
-				if (serialnumber == 1) {
+				if (serialnumber == 1 || GetPrevUnansQid (GetIndex (qid)) == 0) {
 						AlertDialog.Builder alert6 = new AlertDialog.Builder (this);
 						alert6.SetMessage ("You are at first question");
 						alert6.SetCancelable (false);
@@ -722,7 +722,7 @@ namespace CCNPSwitch
 				updatebookmark ();
 				updateattemptedQues ();
 				updateincorrect ();
-				if (serialnumber == 1) {
+				if (serialnumber == 1 || GetPrevIncorrQid (GetIndex (qid)) == 0) {
 					AlertDialog.Builder alert7 = new AlertDialog.Builder (this);
 					alert7.SetMessage ("You are at first question");
 					alert7.SetCancelable (false);
@@ -778,7 +778,7 @@ namespace CCNPSwitch
 				updatebookmark ();
 				updateattemptedQues ();
 				updateincorrect ();
-				if (serialnumber == totQuesbookmarked) {
+				if (serialnumber == totQuesbookmarked || GetNextBkQid (GetIndex (qid)) == 0) {
 					AlertDialog.Builder alert = new AlertDialog.Builder (this);
 					alert.SetMessage ("You are at last question");
 					alert.SetCancelable (false);
@@ -808,7 +808,7 @@ namespace CCNPSwitch
 				updatebookmark ();
 				updateattemptedQues ();
 				updateincorrect ();
-				if (serialnumber == totQuesUnans) {
+				if (serialnumber == totQuesUnans || GetNextUnansQid (GetIndex (qid)) == 0) {
 					AlertDialog.Builder alert = new AlertDialog.Builder (this);
 					alert.SetMessage ("You are at last question");
 					alert.SetCancelable (false);
@@ -836,7 +836,7 @@ namespace CCNPSwitch
 				updatebookmark ();
 				updateattemptedQues ();
 				updateincorrect ();
-				if (serialnumber == totQuesIncorr) {
+				if (serialnumber == totQuesIncorr || GetNextIncorrQid (GetIndex (qid)) == 0) {
 					AlertDialog.Builder alert = new AlertDialog.Builder (this);
 					alert.SetMessage ("You are at last question");
 					alert.SetCancelable (false);

@@ -183,13 +183,49 @@ namespace CCNPSwitch
 			
 			public const int canName = 2131165349;
 			
+			public const int cbBookmark = 2131165371;
+			
 			public const int chkReview = 2131165225;
+			
+			public const int clsEx = 2131165372;
+			
+			public const int clsFlshCard = 2131165373;
+			
+			public const int cltAnswers = 2131165374;
+			
+			public const int cltQuestion = 2131165375;
+			
+			public const int cmdBookmarked = 2131165390;
 			
 			public const int cmdConf = 2131165340;
 			
 			public const int cmdDefault = 2131165257;
 			
+			public const int cmdEnd = 2131165376;
+			
+			public const int cmdExihibit = 2131165377;
+			
+			public const int cmdFlash = 2131165378;
+			
+			public const int cmdIncorrect = 2131165391;
+			
+			public const int cmdNext = 2131165379;
+			
+			public const int cmdNotes = 2131165380;
+			
+			public const int cmdPrev = 2131165381;
+			
+			public const int cmdReset = 2131165382;
+			
+			public const int cmdResults = 2131165392;
+			
+			public const int cmdReview = 2131165383;
+			
 			public const int cmdSaveConf = 2131165258;
+			
+			public const int cmdShowAns = 2131165384;
+			
+			public const int cmdUnanswered = 2131165393;
 			
 			public const int cmdclose = 2131165259;
 			
@@ -231,7 +267,13 @@ namespace CCNPSwitch
 			
 			public const int menu_overflow = 2131165366;
 			
+			public const int qExp = 2131165385;
+			
+			public const int radioBookmark = 2131165394;
+			
 			public const int radioExam = 2131165327;
+			
+			public const int radioFinal = 2131165395;
 			
 			public const int radioGroup1 = 2131165332;
 			
@@ -393,6 +435,8 @@ namespace CCNPSwitch
 			
 			public const int txtAttemp = 2131165365;
 			
+			public const int txtBkmarked = 2131165396;
+			
 			public const int txtCName = 2131165280;
 			
 			public const int txtCanName = 2131165354;
@@ -403,6 +447,8 @@ namespace CCNPSwitch
 			
 			public const int txtExDetails = 2131165290;
 			
+			public const int txtExName = 2131165386;
+			
 			public const int txtExpln = 2131165274;
 			
 			public const int txtInfo = 2131165207;
@@ -410,6 +456,8 @@ namespace CCNPSwitch
 			public const int txtLarge = 2131165314;
 			
 			public const int txtNotes = 2131165346;
+			
+			public const int txtQcount = 2131165387;
 			
 			public const int txtQid = 2131165345;
 			
@@ -427,6 +475,10 @@ namespace CCNPSwitch
 			
 			public const int txthead1 = 2131165278;
 			
+			public const int txtqid = 2131165388;
+			
+			public const int webView = 2131165389;
+			
 			public const int webView1 = 2131165266;
 			
 			static Id ()
@@ -442,9 +494,13 @@ namespace CCNPSwitch
 		public class Integer
 		{
 			
+			public const int QstnSize = 2130968580;
+			
 			public const int boxheight = 2130968578;
 			
 			public const int boxwidth = 2130968577;
+			
+			public const int literal = 2130968579;
 			
 			public const int txtsize = 2130968576;
 			
@@ -494,6 +550,9 @@ namespace CCNPSwitch
 			// aapt resource value: 0x7f03000a
 			public const int flashcard = 2130903050;
 			
+			// aapt resource value: 0x7f030018
+			public const int FlashCards = 2130903064;
+			
 			// aapt resource value: 0x7f03000b
 			public const int FrequentQues = 2130903051;
 			
@@ -511,6 +570,9 @@ namespace CCNPSwitch
 			
 			// aapt resource value: 0x7f030010
 			public const int Login = 2130903056;
+			
+			// aapt resource value: 0x7f030017
+			public const int Main = 2130903063;
 			
 			// aapt resource value: 0x7f030011
 			public const int Mode = 2130903057;
