@@ -31,6 +31,11 @@ namespace CCNPSwitch
             {
                 return;
             }
+            // A screen opened from the exam screen (notes, flash card, review...) holds its connection closed.
+            if (MainActivity.connection.State != System.Data.ConnectionState.Open)
+            {
+                MainActivity.connection.Open();
+            }
             MainActivity.unans = false;
             MainActivity.incor = false;
             MainActivity.bkques = false;

@@ -146,9 +146,9 @@ namespace CCNPSwitch.Tests
         }
 
         [Fact]
-        public void TimeUpEndsTheExamOnce()
+        public void TimeUpEndsTheExamOnceEvenFromAnotherScreen()
         {
-            App.Do("wait 601", "wait 5");
+            App.Do("tap cmdNotes", "wait 601", "wait 5");
             Assert.IsType<GradeActivity>(Device.Top);
             Assert.Equal(1, App.Scalar("SELECT COUNT(*) FROM Results"));
         }
