@@ -36,23 +36,7 @@ namespace CCNPSwitch
             {
                 MainActivity.connection.Open();
             }
-            MainActivity.unans = false;
-            MainActivity.incor = false;
-            MainActivity.bkques = false;
-            activity.updatebookmark();
-            activity.updateattemptedQues();
-            activity.updateincorrect();
-            if (MainActivity.glbExamType == 0 || MainActivity.glbExamType == 500)
-            {
-                activity.UpdateBookMarkInQues();
-            }
-            MainActivity.connection.Close();
-            var intent = new Android.Content.Intent(activity, typeof(GradeActivity));
-            intent.PutExtra("Canid", MainActivity.cid);
-            intent.PutExtra("ExamType", MainActivity.glbExamType);
-            intent.PutExtra("res", 0);
-            activity.StartActivity(intent);
-            activity.Finish();
+            activity.EndExam();
         }
     }
 }

@@ -476,29 +476,34 @@ namespace CCNPSwitch
 		/// copies the bookmarks back onto Questions so later sessions keep them. The connection is
 		/// closed before GradeActivity starts.
 		/// </summary>
+		public void EndExam ()
+		{
+			unans = false;
+			incor = false;
+			bkques = false;				
+			updatebookmark ();
+			updateattemptedQues ();
+			updateincorrect ();
+			if (glbExamType == 0 || glbExamType == 500) {
+				UpdateBookMarkInQues ();
+			}
+			connection.Close ();
+			int res = 0;
+			var intent = new Intent (this, typeof(GradeActivity));
+			intent.PutExtra ("Canid",cid);
+			intent.PutExtra ("ExamType", glbExamType);
+			intent.PutExtra ("res",res);
+			StartActivity (intent);
+			Finish ();
+		}
+
 		public override void OnBackPressed ()
 		{
 			AlertDialog.Builder alert = new AlertDialog.Builder (this);
 			alert.SetMessage ("Do you want to end the exam?");
 			alert.SetCancelable (false);
 			alert.SetPositiveButton ("Yes", delegate(object sender, DialogClickEventArgs e) {
-				unans = false;
-				incor = false;
-				bkques = false;				
-				updatebookmark ();
-				updateattemptedQues ();
-				updateincorrect ();
-				if (glbExamType == 0 || glbExamType == 500) {
-					UpdateBookMarkInQues ();
-				}
-				connection.Close ();
-				int res = 0;
-				var intent = new Intent (this, typeof(GradeActivity));
-				intent.PutExtra ("Canid",cid);
-				intent.PutExtra ("ExamType", glbExamType);
-				intent.PutExtra ("res",res);
-				StartActivity (intent);
-				Finish ();
+				EndExam ();
 			});
 			alert.SetNegativeButton ("No", delegate(object sender, DialogClickEventArgs e) {
 				return;
@@ -513,23 +518,7 @@ namespace CCNPSwitch
 			alert.SetMessage ("Do you want to end the exam?");
 			alert.SetCancelable (false);
 			alert.SetPositiveButton ("Yes", delegate(object sender1, DialogClickEventArgs e1) {
-				unans = false;
-				incor = false;
-				bkques = false;				
-				updatebookmark ();
-				updateattemptedQues ();
-				updateincorrect ();
-				if (glbExamType == 0 || glbExamType == 500) {
-					UpdateBookMarkInQues ();
-				}
-				connection.Close ();
-				int res = 0;
-				var intent = new Intent (this, typeof(GradeActivity));	
-				intent.PutExtra ("Canid", cid);
-				intent.PutExtra ("ExamType", glbExamType);
-				intent.PutExtra ("res",res);
-				StartActivity (intent);
-				Finish ();
+				EndExam ();
 			});
 			alert.SetNegativeButton ("No", delegate(object sender2, DialogClickEventArgs e2) {
 				return;
