@@ -110,11 +110,13 @@ namespace CCNPSwitch
             {
                 command1.CommandText = "SELECT Expln FROM Questions WHERE QId=@qid";
                 command1.Parameters.Add(new SqliteParameter("@qid", qid));
-                var reader = command1.ExecuteReader();
-                // The row is read without checking whether one was found, so an unknown qid fails
-                // on the next line.
-                reader.Read();
-                result = reader["Expln"].ToString();
+                using (var reader = command1.ExecuteReader())
+                {
+                    // The row is read without checking whether one was found, so an unknown qid fails
+                    // on the next line.
+                    reader.Read();
+                    result = reader["Expln"].ToString();
+                }
 
             }
 

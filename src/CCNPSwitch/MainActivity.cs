@@ -15,10 +15,10 @@ using Android.Graphics;
 namespace CCNPSwitch
 {
 	/// <summary>
-	/// The activity handles keyboard and orientation changes itself, so rotating the device keeps
+	/// The activity handles keyboard, orientation and screen-size changes itself, so rotating the device keeps
 	/// the running timer and in-memory exam state instead of recreating the screen.
 	/// </summary>
-	[Activity (Label = "Exam", MainLauncher = false, Icon= "@drawable/se", ConfigurationChanges= Android.Content.PM.ConfigChanges.KeyboardHidden | Android.Content.PM.ConfigChanges.Orientation,Theme="@android:style/Theme.Light")]			
+	[Activity (Label = "Exam", MainLauncher = false, Icon= "@drawable/se", ConfigurationChanges= Android.Content.PM.ConfigChanges.KeyboardHidden | Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize,Theme="@android:style/Theme.Light")]			
 	public class MainActivity : Activity
 	{
 		string dbPath = System.IO.Path.Combine (System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal),"ccnpswitch.sqlite");
@@ -1393,9 +1393,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT ExamName FROM Adminconfig WHERE [Index]=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", "1"));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				ExamName = reader ["ExamName"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					ExamName = reader ["ExamName"].ToString ();
+				}
 			}
 			return ExamName;
 		}	
@@ -1418,9 +1419,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT QType FROM Questions WHERE QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				qType = reader ["QType"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					qType = reader ["QType"].ToString ();
+				}
 			}
 			return qType;
 		}	
@@ -1527,9 +1529,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				corAns = reader ["Index"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					corAns = reader ["Index"].ToString ();
+				}
 			}
 			return corAns;
 		}	
@@ -1575,9 +1578,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				while (reader.Read()) {
-					corAns.Add (reader ["Index"].ToString ());					
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					while (reader.Read()) {
+						corAns.Add (reader ["Index"].ToString ());					
+					}
 				}
 			}
 			return corAns;
@@ -1657,9 +1661,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT ExhibitPath FROM Questions WHERE QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				qImage = reader ["ExhibitPath"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					qImage = reader ["ExhibitPath"].ToString ();
+				}
 			}
 			return qImage;
 		}	
@@ -1703,9 +1708,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT QName FROM Questions WHERE QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				qName = reader ["QName"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					qName = reader ["QName"].ToString ();
+				}
 			}
 			return qName;			
 		}
@@ -1717,9 +1723,10 @@ namespace CCNPSwitch
 				command.CommandText = "SELECT Answer FROM Answers WHERE [Index]=@i AND QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@i", i));
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				Answer = reader ["Answer"].ToString ();
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					Answer = reader ["Answer"].ToString ();
+				}
 			}			
 			return Answer;			
 		}	
@@ -1730,9 +1737,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				reader.Read ();
-				selAns = int.Parse (reader ["Answer"].ToString ());				
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					reader.Read ();
+					selAns = int.Parse (reader ["Answer"].ToString ());				
+				}
 			}			
 			return selAns;			
 		}
@@ -1742,9 +1750,10 @@ namespace CCNPSwitch
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";	
 				command.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader reader = command.ExecuteReader ();
-				while (reader.Read()) {
-					selAns.Add (reader ["Answer"].ToString ());				
+				using (SqliteDataReader reader = command.ExecuteReader ()) {
+					while (reader.Read()) {
+						selAns.Add (reader ["Answer"].ToString ());				
+					}
 				}
 			}			
 			return selAns;			
@@ -1889,7 +1898,7 @@ namespace CCNPSwitch
 			int minval = 0;
 			int one = 1;
 			using (var command = connection.CreateCommand()) {
-				command.CommandText = "SELECT Min(QId) FROM QuestIds WHERE Incorrect=@bk";					
+				command.CommandText = "SELECT QId FROM QuestIds WHERE Incorrect=@bk ORDER BY [Index]";					
 				command.Parameters.Add (new SqliteParameter ("@bk", one));
 				minval = Convert.ToInt32 (command.ExecuteScalar ());
 			}
@@ -1975,7 +1984,7 @@ namespace CCNPSwitch
 			int qid = 0;
 			string bk = "1";
 			using (var command = connection.CreateCommand()) {
-				command.CommandText = "SELECT QId FROM QuestIds WHERE [Index]<@qindex AND Incorrect=@i ORDER BY QId DESC";	
+				command.CommandText = "SELECT QId FROM QuestIds WHERE [Index]<@qindex AND Incorrect=@i ORDER BY [Index] DESC";	
 				command.Parameters.Add (new SqliteParameter ("@qindex", qindex));
 				command.Parameters.Add (new SqliteParameter ("@i", bk));
 				qid = Convert.ToInt32 (command.ExecuteScalar ());

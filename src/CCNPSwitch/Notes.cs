@@ -192,9 +192,10 @@ namespace CCNPSwitch
 			using (var selectCommand = connection.CreateCommand ()) {
 				selectCommand.CommandText = "SELECT notesfor_ques FROM User_Notes WHERE QId=@qid";
 				selectCommand.Parameters.Add (new SqliteParameter ("@qid", qid));
-				SqliteDataReader r = selectCommand.ExecuteReader ();
-				r.Read();
-				notes = r ["notesfor_ques"].ToString();
+				using (SqliteDataReader r = selectCommand.ExecuteReader ()) {
+					r.Read();
+					notes = r ["notesfor_ques"].ToString();
+				}
 			}
 			return notes;
 		}
