@@ -34,13 +34,11 @@ namespace CCNPSwitch
             rev = Intent.GetIntExtra("rev", -1);
             Int32 qid = Int32.Parse(Intent.GetIntExtra("qid1", -1).ToString());
 
-            TextView qExp = new TextView(this);
-            qExp = FindViewById<TextView>(Resource.Id.qExp);
+            TextView qExp = FindViewById<TextView>(Resource.Id.qExp);
             qExp.SetTextSize(Android.Util.ComplexUnitType.Sp, pix);
             qExp.Text = GetQuesExpln(qid);
 
-            Button btnClsFCard = new Button(this);
-            btnClsFCard = FindViewById<Button>(Resource.Id.clsFlshCard);
+            Button btnClsFCard = FindViewById<Button>(Resource.Id.clsFlshCard);
             btnClsFCard.Click += new EventHandler(cmdClose_Click);
         }
 

@@ -260,8 +260,7 @@ namespace CCNPSwitch
 
 			TextView txtDate = FindViewById<TextView> (Resource.Id.txtDate);
 			txtDate.SetTextSize (ComplexUnitType.Sp, pix);
-			DateTime daVal = new DateTime ();
-			daVal = System.DateTime.Today;
+			DateTime daVal = System.DateTime.Today;
 			// The date is written month/day/year, for example "Tuesday,3/5/2024", whatever the
 			// device locale.
 			string sDate = daVal.DayOfWeek.ToString () + "," + daVal.Month + "/" + daVal.Day + "/" + daVal.Year;
@@ -605,28 +604,22 @@ namespace CCNPSwitch
 				} else {
 					UpdateAnsSel (corans, qid);
 				}
-				RadioButton rdobtn = new RadioButton (this);
-				// The view returned here replaces the RadioButton created on the line above, so
-				// that new button is discarded.
-				rdobtn = FindViewById<RadioButton> (corans - 1);
+				RadioButton rdobtn = FindViewById<RadioButton> (corans - 1);
 				rdobtn.Checked = true;
 				quesAttempted = 1;
 			}
 			if (qType.Trim () == "M") {
 				for (int i = 0; i < OptionsNum; i++) {
-					CheckBox chkT = new CheckBox (this);
-					chkT = FindViewById<CheckBox> (i);
+					CheckBox chkT = FindViewById<CheckBox> (i);
 					chkT.Checked = false;
 				}	
-				List<string> lstCorAns = new List<string> ();
 				// Each correct option is inserted as a new row and is not checked for an existing
 				// one, so an answer the learner already ticked can be stored twice.
-				lstCorAns = GetCorAnsM (qid);
+				List<string> lstCorAns = GetCorAnsM (qid);
 				foreach (string sUserAns in lstCorAns) {
 					int chkans = int.Parse (sUserAns);
 					populateAnsSelM (qid, chkans);
-					CheckBox chkT = new CheckBox (this);
-					chkT = FindViewById<CheckBox> (chkans - 1);
+					CheckBox chkT = FindViewById<CheckBox> (chkans - 1);
 					// Checking the box raises MainActivity_CheckedChange, which inserts the row
 					// again and sets ckSelected for that option.
 					chkT.Checked = true;
@@ -986,8 +979,7 @@ namespace CCNPSwitch
 				}
 			}
 			if (qType.Trim () == "M") {
-				List<string> lstCorAns = new List<string> ();
-				lstCorAns = GetCorAnsM (qid);
+				List<string> lstCorAns = GetCorAnsM (qid);
 				// Builds a 0/1 vector over the options, for example correct answers {1,3} out of 4
 				// give [1,0,1,0]. The question is correct only when every position matches
 				// ckSelected.
@@ -1275,8 +1267,7 @@ namespace CCNPSwitch
 					cltAnswers.AddView (chkbtns [i]);
 				}
 			} else {
-				List<string> lstansSel = new List<string> ();
-				lstansSel = GetSelAnsFromDBM (qid);		
+				List<string> lstansSel = GetSelAnsFromDBM (qid);		
 				LinearLayout cltAnswers = FindViewById<LinearLayout> (Resource.Id.cltAnswers);
 				cltAnswers.RemoveAllViews ();				
 				CheckBox[] chkbtns = new CheckBox[num];
@@ -1292,8 +1283,7 @@ namespace CCNPSwitch
 				}
 				foreach (string sUserAns in lstansSel) {
 					int chkans = int.Parse (sUserAns);	
-					CheckBox chkT = new CheckBox (this);
-					chkT = FindViewById<CheckBox> (chkans - 1);
+					CheckBox chkT = FindViewById<CheckBox> (chkans - 1);
 					chkT.Checked = true;
 				}
 			}			

@@ -48,21 +48,16 @@ namespace CCNPSwitch
 			res = Intent.GetIntExtra ("res", -1);
 			pix = Resources.GetInteger (Resource.Integer.txtsize);
 			globalqid = qid;
-			TextView txtqid = new TextView(this);
-			txtqid = FindViewById<TextView>(Resource.Id.txtQid);
+			TextView txtqid = FindViewById<TextView>(Resource.Id.txtQid);
 			txtqid.SetTextSize(Android.Util.ComplexUnitType.Sp,pix);
 			txtqid.Text = "Question ID: "+qid;
-			txtNotes = new TextView(this);
 			txtNotes = FindViewById<TextView>(Resource.Id.txtNotes);
 			txtNotes.SetTextSize(Android.Util.ComplexUnitType.Sp,pix);
-			Button btnSave = new Button (this);
-			btnSave = FindViewById<Button> (Resource.Id.butSave);
+			Button btnSave = FindViewById<Button> (Resource.Id.butSave);
 			btnSave.Click += cmdSave_Click;
-			Button btnClose = new Button (this);
-			btnClose = FindViewById<Button> (Resource.Id.butCancel);
+			Button btnClose = FindViewById<Button> (Resource.Id.butCancel);
 			btnClose.Click += cmdClose_Click;
-			Button btnDelete = new Button (this);
-			btnDelete = FindViewById<Button> (Resource.Id.butDel);
+			Button btnDelete = FindViewById<Button> (Resource.Id.butDel);
 			btnDelete.Click += cmdDelete_Click;
 			// Any row count above zero counts as an existing note, and its text is then loaded
 			// into the editor.
@@ -107,8 +102,7 @@ namespace CCNPSwitch
 		}
 		void cmdSave_Click(object sender, EventArgs e)
 		{
-			TextView notes = new TextView(this);
-			notes = FindViewById<TextView> (Resource.Id.txtNotes);
+			TextView notes = FindViewById<TextView> (Resource.Id.txtNotes);
 			string nts = notes.Text;
 			// An empty note is refused rather than stored; clearing a note is done through delete.
 			if (nts == "") {
