@@ -127,9 +127,8 @@ namespace CCNPSwitch
 		void cmdExplain_Click (object sender, EventArgs e)
 		{
 			connection.Close ();
-			int rev = 1;
 			var intent = new Intent (this, typeof(FlashCard));
-			intent.PutExtra ("rev", rev);
+			intent.PutExtra ("rev", 1);
 			intent.PutExtra ("qid1", qid);
 			StartActivity (intent);
 		}
@@ -137,16 +136,15 @@ namespace CCNPSwitch
 		void cmdExhibit_Click (object sender, EventArgs e)
 		{
 			connection.Close ();
-			int rev = 1;
 			if (qType == "DT2") {
 				var intent = new Intent (this, typeof(DragNDropActivity));
-				intent.PutExtra ("rev", rev);
+				intent.PutExtra ("rev", 1);
 				intent.PutExtra ("qid1", qid);
 				intent.PutExtra ("glbexamType", examType);
 				StartActivity (intent);
 			} else {
 				var intent = new Intent (this, typeof(ExhibitActivity));
-				intent.PutExtra ("rev", rev);
+				intent.PutExtra ("rev", 1);
 				intent.PutExtra ("qid1", qid);
 				intent.PutExtra ("QImage", qImage);
 				StartActivity (intent);
@@ -156,9 +154,8 @@ namespace CCNPSwitch
 		void cmdNotes_Click (object sender, EventArgs e)
 		{
 			connection.Close ();
-			int res = 1;
 			var intent = new Intent (this, typeof(Notes));
-			intent.PutExtra ("res", res);
+			intent.PutExtra ("res", 1);
 			intent.PutExtra ("qid1", qid);
 			StartActivity (intent);
 		}

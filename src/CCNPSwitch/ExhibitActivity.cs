@@ -21,7 +21,7 @@ namespace CCNPSwitch
             pix = Resources.GetInteger(Resource.Integer.QstnSize);
 
             // A missing extra gives -1, which is still shown as the question ID.
-            Int32 qid = Int32.Parse(Intent.GetIntExtra("qid1", -1).ToString());
+            Int32 qid = Intent.GetIntExtra("qid1", -1);
             rev = Intent.GetIntExtra("rev", -1);
 
             TextView txtExLbl = FindViewById<TextView>(Resource.Id.txtqid);

@@ -32,7 +32,7 @@ namespace CCNPSwitch
 
             pix = Resources.GetInteger(Resource.Integer.QstnSize);
             rev = Intent.GetIntExtra("rev", -1);
-            Int32 qid = Int32.Parse(Intent.GetIntExtra("qid1", -1).ToString());
+            Int32 qid = Intent.GetIntExtra("qid1", -1);
 
             TextView qExp = FindViewById<TextView>(Resource.Id.qExp);
             qExp.SetTextSize(Android.Util.ComplexUnitType.Sp, pix);

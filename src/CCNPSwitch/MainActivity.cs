@@ -415,8 +415,7 @@ namespace CCNPSwitch
 						}
 						// Randomized exams start with no bookmarks, so the bookmark flag is always
 						// 0 here.
-						int dummy=0;
-						populateQuesIDNew (i, randnum, catid, dummy);
+						populateQuesIDNew (i, randnum, catid, 0);
 						i++;
 					}
 				}
@@ -435,8 +434,7 @@ namespace CCNPSwitch
 								RandomizeQuestions (OptionsNum, randnum);
 							}										
 						}
-						int dummy=0;
-						populateQuesIDNew (i, randnum, catid, dummy);
+						populateQuesIDNew (i, randnum, catid, 0);
 						i++;
 					}
 				}
@@ -452,12 +450,10 @@ namespace CCNPSwitch
 		/// </summary>
 		void cmdExihibit_Click (object sender, EventArgs e)
 		{
-			int dummy;
 			if (qType.Trim () == "DT2") {
-				dummy = 0;
 				connection.Close ();
 				var intent = new Intent (this, typeof(DragNDropActivity));
-				intent.PutExtra ("rev",dummy);				
+				intent.PutExtra ("rev",0);				
 				intent.PutExtra ("qid1",qid);
 				intent.PutExtra ("glbexamType",glbExamType);
 				StartActivity (intent);
@@ -487,11 +483,10 @@ namespace CCNPSwitch
 				UpdateBookMarkInQues ();
 			}
 			connection.Close ();
-			int res = 0;
 			var intent = new Intent (this, typeof(GradeActivity));
 			intent.PutExtra ("Canid",cid);
 			intent.PutExtra ("ExamType", glbExamType);
-			intent.PutExtra ("res",res);
+			intent.PutExtra ("res",0);
 			StartActivity (intent);
 			Finish ();
 		}
@@ -549,19 +544,17 @@ namespace CCNPSwitch
 		{			
 			connection.Close ();			
 			blnNotes = 1;
-			int dummy=0;
 			var intent = new Intent (this, typeof(Notes));
 			intent.PutExtra ("qid1", qid);
-			intent.PutExtra ("res", dummy);
+			intent.PutExtra ("res", 0);
 			StartActivity (intent);
 		}
 		
 		void cmdFlash_Click (object sender, EventArgs e)
 		{
 			connection.Close ();
-			int dummy = 0;
 			var intent = new Intent (this, typeof(FlashCard));
-			intent.PutExtra ("rev", dummy);
+			intent.PutExtra ("rev", 0);
 			intent.PutExtra ("qid1", qid);			
 			StartActivity (intent);
 		}
@@ -1296,8 +1289,7 @@ namespace CCNPSwitch
 		void MainActivity_CheckedChange (object sender, CompoundButton.CheckedChangeEventArgs e)
 		{
 			Boolean val = e.IsChecked;
-			string chk = e.ToString ();
-			int chkid = Convert.ToInt32 ((sender as CheckBox).Id.ToString ());
+			int chkid = (sender as CheckBox).Id;
 			if (val == true) {
 				populateAnsSelM (qid, chkid + 1);
 				ckSelected [chkid] = 1;				
