@@ -76,10 +76,10 @@ namespace CCNPSwitch
 							bkques = true;
 							totQuesbookmarked = GetTotQuesBookmarked ();	
 							serialnumber = 1;
-							// GetMinQidBk returns the lowest Index, not a QId, so GetQidIndex
-							// turns it into a QId. The unanswered and incorrect branches in study
+							// GetMinIndexBk returns the lowest Index, and GetQidIndex turns it
+							// into a QId. The unanswered and incorrect branches in study
 							// mode use the QId directly instead.
-							qindex = GetMinQidBk ();	
+							qindex = GetMinIndexBk ();	
 							qid = GetQidIndex (qindex);
 							totQues = totQuesbookmarked;
 							quesAttempted = 0;
@@ -91,7 +91,7 @@ namespace CCNPSwitch
 							// cmdReview_Click syncs those flags before it leaves.
 							totQuesbookmarked = GetTotQuesBookmarkedExam ();	
 							serialnumber = 1;
-							qindex = GetMinQidBk ();	
+							qindex = GetMinIndexBk ();	
 							qid = GetQidIndex (qindex);
 							totQues = totQuesbookmarked;
 							quesAttempted = 0;
@@ -111,7 +111,7 @@ namespace CCNPSwitch
 							totQuesUnans = GetTotQuesUnAns ();
 							totQues = totQuesUnans;							
 							serialnumber = 1;
-							int unansIndex=GetMinQidUAnsExamMode();
+							int unansIndex=GetMinIndexUAnsExamMode();
 							qid = GetQidIndex (unansIndex);
 							quesAttempted = 0;
 							populateExamScreen (qid);							
@@ -234,7 +234,7 @@ namespace CCNPSwitch
 			DeleteAnsSelected ();
 			DeleteUserNotes ();
 			DeleteDragNDropRand ();
-			DeleteBookMark ();				
+			DeleteBookMarkExam ();				
 			if (glbExamType == 1 || glbExamType == 2) {
 				populateRandomQuesIDMain (ques, totQues);
 			}
@@ -242,7 +242,7 @@ namespace CCNPSwitch
 				populateQuesIDBookmarked ();
 				// BookMark is cleared after populateQuesIDBookmarked has read the Questions.bkmark
 				// flags, and then it is reseeded from the new QuestIds rows.
-				DeleteBookMark1 ();
+				DeleteBookMark ();
 				populateBookmarkTable ();
 			} else {
 				populateQuesIDMain (ques, totQues);
@@ -657,7 +657,7 @@ namespace CCNPSwitch
 					} else {
 						serialnumber = serialnumber - 1;				
 						qindex = GetIndex (qid);
-						qid = GetPrevBkQid1(qindex);
+						qid = GetPrevBkQidExam(qindex);
 						populateExamScreen (qid);										
 					}
 				}
@@ -687,7 +687,7 @@ namespace CCNPSwitch
 					} else {					
 						serialnumber = serialnumber - 1;
 						qindex = GetIndex (qid);
-						qid = GetPrevUnansQid1(qindex);
+						qid = GetPrevUnansQidExam(qindex);
 						populateExamScreen (qid);							
 					}
 				}
@@ -775,7 +775,7 @@ namespace CCNPSwitch
 					} else {
 						serialnumber = serialnumber + 1;							
 						qindex = GetIndex (qid);
-						qid = GetNextBkQid1 (qindex);
+						qid = GetNextBkQidExam (qindex);
 						populateExamScreen (qid);										
 					}
 				}
@@ -803,7 +803,7 @@ namespace CCNPSwitch
 					} else {
 						serialnumber = serialnumber + 1;						
 						qindex = GetIndex (qid);
-						qid = GetNextUnansQid1 (qindex);
+						qid = GetNextUnansQidExam (qindex);
 						populateExamScreen (qid);										
 					}
 				}
@@ -874,7 +874,7 @@ namespace CCNPSwitch
 				} else {
 					// Max is taken over all rows, but the empty check counts only rows with
 					// Deleted=0.
-					maxbk = GetMaxQidBookMark () + 1;
+					maxbk = GetMaxSrNoBookMark () + 1;
 				}
 			
 				if (chk == true) {
@@ -896,7 +896,7 @@ namespace CCNPSwitch
 				if (GetTotQuesBookmarkedExam () == 0) {
 					maxbk = 1;
 				} else {
-					maxbk = GetMaxQidBookMarkExam () + 1;
+					maxbk = GetMaxSrNoBookMarkExam () + 1;
 				}
 				if (chk == true) {
 					if (bkmark == 0) {
@@ -1767,10 +1767,10 @@ namespace CCNPSwitch
 		public static int GetTotQuesBookmarked ()
 		{
 			int total = 0;
-			int fzr = 0;
+			int zero = 0;
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT COUNT(*) FROM BookMark Where Deleted=@bk";	
-				command.Parameters.Add (new SqliteParameter ("@bk", fzr));
+				command.Parameters.Add (new SqliteParameter ("@bk", zero));
 				total = Convert.ToInt32 (command.ExecuteScalar ());
 			}	
 			return total;
@@ -1779,16 +1779,16 @@ namespace CCNPSwitch
 		public static int GetTotQuesBookmarkedExam ()
 		{
 			int total = 0;
-			int fzr = 0;
+			int zero = 0;
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "SELECT COUNT(*) FROM BookMarkExam Where Deleted=@bk";	
-				command.Parameters.Add (new SqliteParameter ("@bk", fzr));
+				command.Parameters.Add (new SqliteParameter ("@bk", zero));
 				total = Convert.ToInt32 (command.ExecuteScalar ());
 			}	
 			return total;
 		}		
 		
-		public static int GetMinQidBk ()
+		public static int GetMinIndexBk ()
 		{
 			int minval = 0;
 			int one = 1;
@@ -1850,7 +1850,7 @@ namespace CCNPSwitch
 			return total;
 		}		
 		
-		public static int GetMinQidUAnsExamMode ()
+		public static int GetMinIndexUAnsExamMode ()
 		{
 			int minval = 0;
 			int zero = 0;
@@ -1906,7 +1906,7 @@ namespace CCNPSwitch
 			return qid;
 		}
 
-		public static int GetPrevBkQid1 (int qindex)
+		public static int GetPrevBkQidExam (int qindex)
 		{
 			int qid = 0;
 			string bk = "1";
@@ -1947,7 +1947,7 @@ namespace CCNPSwitch
 			return qid;
 		}	
 
-		public static int GetPrevUnansQid1 (int qindex)
+		public static int GetPrevUnansQidExam (int qindex)
 		{
 			int qid = 0;
 			string unans = "0";
@@ -1987,7 +1987,7 @@ namespace CCNPSwitch
 			return qid;
 		}
 
-		public static int GetNextBkQid1 (int qindex)
+		public static int GetNextBkQidExam (int qindex)
 		{
 			int qid = 0;
 			string bk = "1";
@@ -2013,7 +2013,7 @@ namespace CCNPSwitch
 			return qid;
 		}	
 
-		public static int GetNextUnansQid1 (int qindex)
+		public static int GetNextUnansQidExam (int qindex)
 		{
 			int qid = 0;
 			string unans = "0";
@@ -2067,7 +2067,7 @@ namespace CCNPSwitch
 		}		
 
 		
-		public static int GetMaxQidBookMark ()
+		public static int GetMaxSrNoBookMark ()
 		{
 			int maxbk = 0;
 			using (var command = connection.CreateCommand()) {			
@@ -2077,7 +2077,7 @@ namespace CCNPSwitch
 			return maxbk;
 		}
 		
-		public static int GetMaxQidBookMarkExam ()
+		public static int GetMaxSrNoBookMarkExam ()
 		{
 			int maxbk = 0;
 			using (var command = connection.CreateCommand()) {			
@@ -2233,7 +2233,7 @@ namespace CCNPSwitch
 			}	
 		}
 		
-		public static void DeleteBookMark ()
+		public static void DeleteBookMarkExam ()
 		{
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "DELETE FROM BookMarkExam";							
@@ -2241,7 +2241,7 @@ namespace CCNPSwitch
 			}
 		}		
 
-		public static void DeleteBookMark1 ()
+		public static void DeleteBookMark ()
 		{
 			using (var command = connection.CreateCommand()) {
 				command.CommandText = "DELETE FROM BookMark";							
